@@ -1,7 +1,6 @@
 // Does the editor's part: builds the scene "Game" and plays it in real time, one frame's keys a line.
 using System;
 using System.Collections.Concurrent;
-using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using UnityEngine;
@@ -33,7 +32,7 @@ public static class Game
 		missile.AddComponent<CruiseMissile>();
 		missile.transform.position = new Vector3(-60, -30, 0);
 		// Flies along +X; its local X axis is the screen's normal, so it turns within (x, y).
-		missile.transform.rotation = Quaternion.Euler(0, 90, 0);
+		missile.transform.rotation = Quaternion.Euler(0, 90, 180);
 		ExampleFracture demo = new GameObject("Fracture demo").AddComponent<ExampleFracture>();
 		demo.asteroids = new GameObject[3];
 		for (int i = 0; i < 3; i++)
@@ -58,12 +57,13 @@ public static class Game
 	{
 		SceneManager.Register("Game", Build);
 		SceneManager.LoadScene("Game");
-		ConcurrentQueue<string> lines = new ConcurrentQueue<string>();
+		ConcurrentQueue<string> lines = new();
 		new Thread(() => { for (string line; (line = Console.ReadLine()) != null;) lines.Enqueue(line); }) { IsBackground = true }.Start();
-		for (float shown = 0; Application.isPlaying; Thread.Sleep(20))
+		long start = Environment.TickCount64;
+		for (float shown = 0; Application.isPlaying; Thread.Sleep(Math.Max(0, (int)(start - Environment.TickCount64 + Time.time * 1000))))
 		{
 			lines.TryDequeue(out string keys);
-			Input.keys = new HashSet<string>((keys ?? "").Split(' '));
+			Input.keys = new((keys ?? "").Split(' '));
 			Engine.Frame(0.02f);
 			if (Time.time < shown)
 				continue;

@@ -22,7 +22,7 @@ public class GameTests
 
 	static void Play(float seconds, params string[] keys)
 	{
-		Input.keys = new HashSet<string>(keys);
+		Input.keys = new(keys);
 		for (int i = 0; i < Math.Round(seconds / 0.02f); i++)
 			Engine.Frame(0.02f);
 	}
@@ -38,7 +38,7 @@ public class GameTests
 		Play(0.02f, "right");
 		Vector3 right = missile.forward;
 		Play(0.04f, "left");
-		Assert.True(right.y > 0 && missile.forward.y < 0 && right.z == 0 && missile.forward.z == 0);
+		Assert.True(right.y < 0 && missile.forward.y > 0 && MathF.Abs(right.z) + MathF.Abs(missile.forward.z) < 1e-4);
 		Play(0.02f, "escape");
 		Assert.False(Application.isPlaying);
 	}
@@ -66,7 +66,9 @@ public class GameTests
 		Load();
 		Find("Earth").SetActive(false);
 		Find("Missile").SetActive(false);
-		List<float> times = new List<float> { Time.time };
+		// Asteroids spawned on one another would break unseen.
+		Find("Asteroid").GetComponent<Collider>().radius = 0;
+		List<float> times = new() { Time.time };
 		for (int i = 0; i < 2000 && times.Count < 7; i++, Play(0.02f))
 			if (Find("Asteroid(Clone)") is GameObject a)
 			{
@@ -90,7 +92,7 @@ public class GameTests
 		Assert.Equal(new Vector3(0, 0, 0), Find("Explosion(Clone)").transform.position);
 		Assert.True(Find("Game over").activeSelf);
 		Text counter = Find("Counter").GetComponent<Text>();
-		List<string> shown = new List<string>();
+		List<string> shown = new();
 		for (int i = 0; i < 400 && Find("Earth") == null; i++, Thread.Sleep(20), Play(0.02f))
 			if (shown.LastOrDefault() != counter.text)
 				shown.Add(counter.text);
