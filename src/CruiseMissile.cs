@@ -6,13 +6,12 @@ using UnityEngine;
 public class CruiseMissile : MonoBehaviour
 {
     public float movementSpeed = 15.0f;
-    public float rotationSpeed = 5.0f;
+    public float rotationSpeed = 250.0f;
     void Update()
     {
         float rotationAxis = Input.GetAxis("Horizontal");
         transform.position += transform.forward * Time.deltaTime * movementSpeed;
-        // Rotation is per frame, not scaled by deltaTime, so turn rate depends on frame rate.
-        transform.Rotate(-rotationAxis * rotationSpeed, 0, 0);
+        transform.Rotate(-rotationAxis * rotationSpeed * Time.deltaTime, 0, 0);
         if (Input.GetKey("escape"))
         {
             Application.Quit();

@@ -15,6 +15,7 @@ public class Earth : MonoBehaviour
         gameoverCounter.gameObject.SetActive(false);
     }
     void OnTriggerEnter(Collider other){
+        if (gameover.gameObject.activeSelf) return;
         // Destroy takes effect at end of frame, so the explosion and countdown code below still
         // runs.
         Destroy(gameObject);
@@ -45,7 +46,8 @@ public class Earth : MonoBehaviour
         void Restart()
     {
     // Reloading the active scene by name restarts the level; static fields such as Score.score are
-    // not reset by it.
+    // not reset by it, so the score is reset here.
+    Score.score = 0;
     SceneManager.LoadScene(SceneManager.GetActiveScene().name);
     Console.WriteLine("XD");
     }

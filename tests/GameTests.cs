@@ -99,7 +99,7 @@ public class GameTests
 		Assert.Equal(new[] { "5", "4", "3", "2", "1", "GO" }, shown);
 		Play(0.02f);
 		Assert.False(Find("Game over").activeSelf);
-		Assert.Equal(3, Score.score);
+		Assert.Equal(0, Score.score);
 	}
 
 	[Fact]
