@@ -17,7 +17,7 @@ public class DeployAsteroid : MonoBehaviour
 	void spawnAsteroid(){
 		respawnedAsteroidsCount++;
 		GameObject newAsteroid;
-		newAsteroid = Instantiate(asteroid) as GameObject;
+		newAsteroid = Instantiate(asteroid);
 		// Range(0,2) on ints returns 0 or 1, picking the left or right side evenly.
 		int xPos = Random.Range(0,2);
 		if(xPos==0){

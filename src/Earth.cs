@@ -23,7 +23,7 @@ public class Earth : MonoBehaviour
     }
     void triggerExplodion(){
         GameObject newExplodion;
-        newExplodion = Instantiate(explodion) as GameObject;
+        newExplodion = Instantiate(explodion);
         // The explosion always appears at the world origin, not at this object's position.
         newExplodion.transform.position = new Vector3(0, 0, 0);
         gameover.gameObject.SetActive(true);

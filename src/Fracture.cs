@@ -16,7 +16,7 @@ public class Fracture : MonoBehaviour
     public void FractureObject()
     {   
         //replace with fractured version
-        GameObject ObjectClone = Instantiate(fractured, transform.position, transform.rotation) as GameObject;
+        Instantiate(fractured, transform.position, transform.rotation);
         Destroy(gameObject);
         
     }
