@@ -32,7 +32,7 @@ public class Earth : MonoBehaviour
         // happen there.
         TaskScheduler mainThread = TaskScheduler.FromCurrentSynchronizationContext();
         // Countdown shows 5 to 1 a second apart, then GO at 5s, and reloads the scene at 6s.
-        Task.Delay(00).ContinueWith(t => gameoverCounter.text = "5", mainThread);
+        Task.Delay(0).ContinueWith(t => gameoverCounter.text = "5", mainThread);
         Task.Delay(1000).ContinueWith(t => gameoverCounter.text = "4", mainThread);
         Task.Delay(2000).ContinueWith(t => gameoverCounter.text = "3", mainThread);
         Task.Delay(3000).ContinueWith(t => gameoverCounter.text = "2", mainThread);
